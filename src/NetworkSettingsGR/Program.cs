@@ -34,7 +34,7 @@ namespace NetworkSettingsGR
             string[] coms = System.IO.Ports.SerialPort.GetPortNames();
             foreach (string item in coms)
             {
-                comPorts_list.Add(System.Text.RegularExpressions.Regex.IsMatch(item, @"^COM\d+$") ? item : item.Remove(item.Length - 1, 1));              
+                comPorts_list.Add(System.Text.RegularExpressions.Regex.IsMatch(item, @"^(COM\d+|/dev/.+)$") ? item : item.Remove(item.Length - 1, 1));              
             }
             return (string[])comPorts_list.ToArray(typeof(string));
         }

@@ -175,12 +175,12 @@ namespace Normevio
 
 			if (!res)
 			{
-				// normalize port names on linux
+				// normalize port names: COMn and Linux device paths pass unchanged
 				var ports = new System.Collections.ArrayList();
 				foreach (var port in SerialPort.GetPortNames()) {
-					// Names of the form COMn pass unchanged; any other name loses its last
-					// character.
-					ports.Add(Regex.IsMatch(port, @"^COM\d+$") ? port : port.Remove(port.Length - 1, 1));
+					// Names of the form COMn or /dev/... pass unchanged; any other name loses its
+					// last (stray) character.
+					ports.Add(Regex.IsMatch(port, @"^(COM\d+|/dev/.+)$") ? port : port.Remove(port.Length - 1, 1));
 				}
 				string[] PortNames = (string[])ports.ToArray(typeof(string));
 				

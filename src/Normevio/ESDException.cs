@@ -1,6 +1,6 @@
 using System;
 using System.IO.Ports;
-using static Normevio.ESCRFPLib;
+using static Normevio.ESD;
 
 namespace Normevio
 {
