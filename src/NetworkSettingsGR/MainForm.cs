@@ -217,7 +217,7 @@ namespace NetworkSettingsGR
             Helper.FillIP(gateway_row, n.Gateway);
             Helper.FillIP(dns_row, n.DNSAddress);
             chkAutostart.Checked = n.AllowCommunication;
-            numIdle.Value = Math.Max(numIdle.Minimum, Math.Min(numIdle.Maximum, n.IdleTimeout));
+            numIdle.Value = n.IdleTimeout;
             txtTcpPassword.Text = n.TCP_Password;
             chkNoPassword.Checked = n.WithoutAuthentication;
             txtSSID.Text = n.WiFiNetworkName;

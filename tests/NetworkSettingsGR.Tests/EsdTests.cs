@@ -99,7 +99,7 @@ namespace NetworkSettingsGR.Tests
             F.P.PrintArticleReport(OptionZeroingPLU.Zeroing);
 
             Assert.Equal(new[] { "z/0", "{/S/00012/1.500/2.30", "d/1", "e", "3/S/TEA                 //2.000/1.20/1/24.00", "5/2/1.00//1/PAY", "5/1/0.00//1/PAY",
-                "X/2/00000123", "6/0", "5/1/5//1/PAY", "5/1/0.00//1/PAY", "x/7/1/20", "x/H/20260101/20260131/1", "x/3/z" }, Received(device));
+                "X/2/00000123", "6/0", "5/1/5//1/PAY", "5/1/0.00//1/PAY", "x/7/1/20", "x/H/20260101/20260131/1", "x/3/z" }, device.Commands);
         }
 
         [Fact]
@@ -120,14 +120,6 @@ namespace NetworkSettingsGR.Tests
             }
             Assert.Equal("Write Q/1/24", log[0]);
             Assert.Equal("Read 06/00/00//26", log[2]);
-        }
-
-        static string[] Received(Device device)
-        {
-            lock (device.Commands)
-            {
-                return device.Commands.ToArray();
-            }
         }
     }
 }
