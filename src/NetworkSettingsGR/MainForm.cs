@@ -122,10 +122,16 @@ namespace NetworkSettingsGR
                             {
                                 break;
                             }
-                            if (F.P.Ping(false, 1) == ESDError.SUCCESS)
+                            try
                             {
-                                found_port = port;
-                                found_speed = Program.port_speeds[i];
+                                if (F.P.Ping(false, 1) == ESDError.SUCCESS)
+                                {
+                                    found_port = port;
+                                    found_speed = Program.port_speeds[i];
+                                }
+                            }
+                            catch (TimeoutException)
+                            {
                             }
                         }
                         if (found_port != null || pd.Stopped())
