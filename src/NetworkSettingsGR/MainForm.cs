@@ -408,7 +408,11 @@ namespace NetworkSettingsGR
             try
             {
                 VATAndAESKeyRes current = Helper.ReadVATNumberAndAesKey();
-                VATAndAESKeyRes res = new FormAESKey().ShowAESKeyForm(current.vatNumber);
+                VATAndAESKeyRes res;
+                using (FormAESKey form = new FormAESKey())
+                {
+                    res = form.ShowAESKeyForm(current.vatNumber);
+                }
                 if (string.IsNullOrEmpty(res.vatNumber))
                 {
                     return;
@@ -447,7 +451,10 @@ namespace NetworkSettingsGR
                     Helper.Warn("There is no programmed VAT number.".Tr());
                     return;
                 }
-                new FormAESKey().ShowAESKeyForm(res.vatNumber, res.CommunicationAESKey);
+                using (FormAESKey form = new FormAESKey())
+                {
+                    form.ShowAESKeyForm(res.vatNumber, res.CommunicationAESKey);
+                }
             }
             catch (Exception ex)
             {
