@@ -819,7 +819,7 @@ namespace Normevio
 			}
 			// The barcode is padded or cut to 13 characters and the name to 23. fix_len throws on
 			// null, so both must be set.
-			DirectCommand(String.Format("P/{0}/{1}/{2}/{3}/000/{4}/{5}/{6}/{7}/{8}/{9}",
+			DirectCommand(String.Format(new NumberFormatInfo() { NumberDecimalSeparator = "." }, "P/{0}/{1}/{2}/{3}/000/{4}/{5}/{6}/{7}/{8}/{9}",
 								p.Number, fix_len(p.Barcode, 13), fix_len(p.Name, 23), p.Department, p.Price, p.MaxPrice, p.QuantityInStock, opt_price, (int)p.OptionQuantity, p.Category));      
 		}
 

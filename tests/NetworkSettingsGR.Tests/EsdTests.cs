@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using FiscalDevice;
 using Normevio;
@@ -47,8 +48,18 @@ namespace NetworkSettingsGR.Tests
         public void ProgrammedPluIsReadBackAndAMissingOneIsADeviceError()
         {
             StandIn.Connect();
-            F.P.ProgPLU(12, "COFFEE", 2.50m, "5201234567890", OptionPLUUserPrice.Limited, OptionPLUQuantity.Forbid_Negative, 3, 7, 10.000m);
-            PLURes plu = F.P.ReadPLU(12);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("el-GR");
+            PLURes plu;
+            try
+            {
+                F.P.ProgPLU(12, "COFFEE", 2.50m, "5201234567890", OptionPLUUserPrice.Limited, OptionPLUQuantity.Forbid_Negative, 3, 7, 10.000m);
+                plu = F.P.ReadPLU(12);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal(new object[] { 12, "COFFEE", 2.50m, "5201234567890", OptionPLUUserPrice.Limited, OptionPLUQuantity.Forbid_Negative, 3, 7, 10m, 999999.99m },
                 new object[] { plu.Number, plu.Name, plu.Price, plu.Barcode, plu.OptionUserPrice, plu.OptionQuantity, plu.Department, plu.Category, plu.QuantityInStock, plu.MaxPrice });
 
