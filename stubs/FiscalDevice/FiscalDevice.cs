@@ -46,9 +46,10 @@ namespace FiscalDevice
         string vat_number = "", communication_key = "", manufacturer_key = "";
         readonly List<TcpListener> listeners = new List<TcpListener>();
 
+        /// <summary>Below 4.00, as DeviceInfo decides: an EJ Net III (prefix DRC) has the new firmware.</summary>
         bool OldFirmware
         {
-            get { return decimal.Parse(Version, CultureInfo.InvariantCulture) < 4.00m; }
+            get { return decimal.Parse(Version, CultureInfo.InvariantCulture) < 4.00m && !SerialNumber.StartsWith("DRC"); }
         }
 
         /// <summary>Listens on loopback; a port of 0 takes a free one.</summary>
