@@ -83,6 +83,7 @@ namespace NetworkSettingsGR
             }
             catch (Exception ex)
             {
+                lblDeviceInfo.Text = "";
                 ShowModules();
                 Helper.Err(ex);
             }
