@@ -29,7 +29,7 @@ namespace NetworkSettingsGR.Tests
         [Fact]
         public void ReadsTheDeviceIdentity()
         {
-            StandIn.Connect(d => { d.Version = "4.05"; d.Build = 17; });
+            Device device = StandIn.Connect(d => { d.Version = "4.05"; d.Build = 17; });
             Assert.Equal("DLZ00012345", F.P.ReadSerialNumber());
             VersionRes version = F.P.ReadVersion();
             Assert.Equal("4.05", version.Version);
@@ -39,6 +39,7 @@ namespace NetworkSettingsGR.Tests
             Assert.Equal(Normevio.ECR_Hardware.TR_A13, info.Hardware);
             Assert.True(Math.Abs((F.P.ReadDateTime() - DateTime.Now).TotalMinutes) < 1);
             F.P.PaperFeed();
+            Assert.Equal("w/1/1", device.Commands.Last());
 
             StandIn.Connect(d => d.SerialNumber = "XYZ00000001");
             Assert.Equal(Normevio.ECR_Hardware.UNKNOWN, F.P.GetDeviceInfo().Hardware);
