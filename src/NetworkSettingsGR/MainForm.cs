@@ -123,16 +123,10 @@ namespace NetworkSettingsGR
                             {
                                 break;
                             }
-                            try
+                            if (F.P.Ping(false, 1) == ESDError.SUCCESS)
                             {
-                                if (F.P.Ping(false, 1) == ESDError.SUCCESS)
-                                {
-                                    found_port = port;
-                                    found_speed = Program.port_speeds[i];
-                                }
-                            }
-                            catch (TimeoutException)
-                            {
+                                found_port = port;
+                                found_speed = Program.port_speeds[i];
                             }
                         }
                         if (found_port != null || pd.Stopped())

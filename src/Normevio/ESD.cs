@@ -258,7 +258,16 @@ namespace Normevio
 		{
 			ClosePort();
 			TCPConnection = true;
-			OpenSocket(ip, port, password);
+			try
+			{
+				OpenSocket(ip, port, password);
+			}
+			catch
+			{
+				// A failed handshake leaves the socket connected; it is not reused.
+				CloseSocket();
+				throw;
+			}
 		}
 
 		public void CloseConnection()
@@ -438,6 +447,7 @@ namespace Normevio
 		public void Dispose()
 		{
 			this.ClosePort();
+			this.CloseSocket();
 			if (port != null)
 			{
 				port.Dispose();
@@ -564,8 +574,8 @@ namespace Normevio
 							else
 								Console.WriteLine(String.Format("[{0}] Close TCP Socket <> [{1}, {2}]", DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss"), last_tcp_ip, "***"));
 						}
-						socket.Close();
 					}
+					socket.Close();
 				}
 				catch { }
 				socket = null;
@@ -1268,8 +1278,8 @@ namespace Normevio
 		}
 
 		/// <summary>
-		/// Polls with Ping until the device answers ACK. PRINTER_BUSY and TimeoutException keep the
-		/// loop going; any other error is rethrown. A negative timeout waits without limit, and
+		/// Polls with Ping until the device answers ACK. PRINTER_BUSY, TIMEOUT and TimeoutException
+		/// keep the loop going; any other error is rethrown. A negative timeout waits without limit, and
 		/// when the deadline passes the method returns without an error.
 		/// </summary>
 		public void wait_response(int timeout = 60000)
@@ -1285,7 +1295,7 @@ namespace Normevio
 				}
 				catch (ESDException e)
 				{
-					if (e.ErrorCode != (int)ESDError.PRINTER_BUSY)
+					if (e.ErrorCode != (int)ESDError.PRINTER_BUSY && e.ErrorCode != (int)ESDError.TIMEOUT)
 						throw e;
 				}
 				catch(Exception e)
@@ -1319,9 +1329,14 @@ namespace Normevio
 			// Swaps the retry count for one call. With ping_retries 1 there is a single ENQ round.
 			int orig = retries;
 			retries = ping_retries;
-			var r = Ping(throw_ex);
-			retries = orig;
-			return r;
+			try
+			{
+				return Ping(throw_ex);
+			}
+			finally
+			{
+				retries = orig;
+			}
         }
 		
 		public ESDError Ping(Boolean throw_ex)
@@ -1378,9 +1393,12 @@ namespace Normevio
 				catch (ESDException e)
 				{
 					// Only a missing port or socket aborts. Other ESD errors leave r at 0 and
-					// count as a failed try.
+					// count as a failed try, as does a serial read timeout below.
 					if (e.ErrorCode == (int)ESDError.PORT_NOT_OPEN || e.ErrorCode == (int)ESDError.SOCKET_NOT_OPEN)
 						throw e;
+				}
+				catch (TimeoutException)
+				{
 				}
 
 				SetTimeout(reset0);

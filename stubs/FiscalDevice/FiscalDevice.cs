@@ -27,6 +27,9 @@ namespace FiscalDevice
         public int Build = 1;
         public bool LAN = true;
         public bool WiFi = true;
+        /// <summary>How long the device stays busy after it prints: an ENQ meanwhile gets no answer.</summary>
+        public int PrintMillis = 0;
+        DateTime busy_until = DateTime.MinValue;
         public int NetworkPort { get; private set; }
         public int SerialLinePort { get; private set; }
         /// <summary>Every command text received, in order.</summary>
@@ -131,7 +134,7 @@ namespace FiscalDevice
                                 Console.WriteLine(authenticated ? "TCP password accepted" : "TCP password refused");
                                 s.WriteByte(authenticated ? ACK : TCP_PASS_WRONG);
                             }
-                            else
+                            else if (DateTime.Now >= busy_until)
                             {
                                 s.WriteByte(ACK);
                             }
@@ -206,9 +209,10 @@ namespace FiscalDevice
             public DeviceError(int code) { Code = code; }
         }
 
-        static void Print(string text)
+        void Print(string text)
         {
             Console.WriteLine("PRINT: " + text);
+            busy_until = DateTime.Now.AddMilliseconds(PrintMillis);
         }
 
         string Execute(string command)

@@ -24,6 +24,11 @@ namespace NetworkSettingsGR.Tests
 
             F.P.CloseConnection();
             Assert.Equal("Wrong connection password.", Assert.Throws<Exception>(() => F.P.OpenTCPConnection("127.0.0.1", device.NetworkPort, "wrong")).Message);
+            Assert.Equal("Wrong connection password.", Assert.Throws<Exception>(() => F.P.OpenTCPConnection("127.0.0.1", device.NetworkPort, "wrong")).Message);
+
+            F.P.OpenTCPConnection("127.0.0.1", device.NetworkPort, "secret");
+            F.P.Dispose();
+            Assert.False(F.P.ConnectionOpened());
         }
 
         [Fact]
@@ -112,6 +117,9 @@ namespace NetworkSettingsGR.Tests
 
             Assert.Equal(new[] { "z/0", "{/S/00012/1.500/2.30", "d/1", "e", "3/S/TEA                 //2.000/1.20/1/24.00", "5/2/1.00//1/PAY", "5/1/0.00//1/PAY",
                 "X/2/00000123", "6/0", "5/1/5//1/PAY", "5/1/0.00//1/PAY", "x/7/1/20", "x/H/20260101/20260131/1", "x/3/z" }, device.Commands);
+
+            device.PrintMillis = 3000;
+            F.P.PrintDailyReport(OptionZeroing.Zeroing);
         }
 
         [Fact]
