@@ -28,6 +28,7 @@ namespace PDialog
             Location = parent.PointToScreen(System.Drawing.Point.Empty);
             parent.Move += AdjustPosition;
             parent.SizeChanged += AdjustPosition;
+            FormClosed += (s, e) => { parent.Move -= AdjustPosition; parent.SizeChanged -= AdjustPosition; };
         }
 
         // Needs when you resize your form
@@ -116,13 +117,15 @@ namespace PDialog
                     error = e;
                 }
             };
-            formOP.StartWorker();
+            // The worker starts once the dialog's window exists, so its setters Invoke onto it.
+            formOP.Load += (s, e) => formOP.StartWorker();
             // Blocks until bgWorker_RunWorkerCompleted closes this form; owning it by the overlay
             // keeps it above the dimmed copy.
             formOP.ShowDialog(formP);
 
             // Then formOP is closed
             formP.Close();
+            formOP.Dispose();
 
             if (error != null)
             {

@@ -42,6 +42,7 @@ namespace NetworkSettingsGR.Dialogs
             Location = parent.PointToScreen(Point.Empty);
             parent.Move += AdjustPosition;
             parent.SizeChanged += AdjustPosition;
+            FormClosed += (s, e) => { parent.Move -= AdjustPosition; parent.SizeChanged -= AdjustPosition; };
         }
 
         /// <summary>
