@@ -34,16 +34,16 @@ namespace NetworkSettingsGR
 
         public static NetworkProperties ImportNetworkSettings(string path)
         {
-            using (var xmlSerializerObject = new StreamReader(path))
+            using (var streamReader = new StreamReader(path))
             {
-                using (XmlReader reader = XmlReader.Create(xmlSerializerObject))
+                using (XmlReader reader = XmlReader.Create(streamReader))
                 {
                     NetworkProperties settings = new NetworkProperties();
                     XmlSerializer xmlSerializer = new XmlSerializer(settings.GetType());
                     if (xmlSerializer.CanDeserialize(reader))
                     {
                         #region read
-                        settings = xmlSerializer.Deserialize(reader) as NetworkProperties; ;
+                        settings = xmlSerializer.Deserialize(reader) as NetworkProperties;
 
                         foreach (var item in settings.GetType().GetProperties())
                         {
@@ -106,8 +106,8 @@ namespace NetworkSettingsGR
                 #endregion
                 using (XmlWriter writer = XmlWriter.Create(path))
                 {
-                    XmlSerializer xmlSerializer_ = new XmlSerializer(settings.GetType());
-                    xmlSerializer_.Serialize(writer, settings);
+                    XmlSerializer xmlSerializer = new XmlSerializer(settings.GetType());
+                    xmlSerializer.Serialize(writer, settings);
                 }
             }
         }

@@ -501,8 +501,8 @@ namespace Normevio
 
 			// Handshake: each round sends ENQ and reads one byte. The first ACK is answered with
 			// CAN and another ENQ follows; the second ACK ends the handshake.
-			Boolean flag = true;   // answer the first ACK with CAN
-			Boolean printMessage = false;
+			Boolean first_ack = true;   // answer the first ACK with CAN
+			Boolean password_sent = false;
 
 			while (true)
 			{
@@ -520,11 +520,11 @@ namespace Normevio
 							throw new Exception("Please enter a password!");
 
 						// The password is sent raw in TextEncoding with no framing. On a second
-						// 0x69 the password is sent again and then reported as wrong; printMessage
+						// 0x69 the password is sent again and then reported as wrong; password_sent
 						// marks that it was already sent once.
-						byte[] data_pass = (byte[])TextEncoding.GetBytes(password);
+						byte[] data_pass = TextEncoding.GetBytes(password);
 						socket.Client.Send(data_pass);
-						if (printMessage)
+						if (password_sent)
 						{
 							if (useDebugOutput) Console.WriteLine("-wrong connection password.");
 							throw new Exception("Wrong connection password.");
@@ -532,7 +532,7 @@ namespace Normevio
 						if (useDebugOutput) Console.WriteLine("-device waiting for password...");
 						if (useDebugOutput) Console.WriteLine("-send password...");
 						if (useDebugOutput) Console.WriteLine("==> ***");
-						printMessage = true;
+						password_sent = true;
 						break;
 					case TCP_OTHER_CLIENT:
 						if (useDebugOutput) Console.WriteLine("-device occupied by other client.");
@@ -541,11 +541,11 @@ namespace Normevio
 						if (useDebugOutput) Console.WriteLine("-wrong connection password.");
 						throw new Exception("Wrong connection password.");
 					case ACK:
-						if (flag)
+						if (first_ack)
 						{
 							if (useDebugOutput) Console.WriteLine(String.Format("==> {0:X2}", CAN));
 							this.Write(new byte[] { CAN }, 0, 1);
-							flag = false;
+							first_ack = false;
 						}
 						else
 						{
@@ -1360,7 +1360,7 @@ namespace Normevio
 				
 			// This value is kept so the longer command timeout (rw_timeout, 3000 ms) can be
 			// restored after each short ping.
-			int reset0 = TCPConnection ? socket.ReceiveTimeout : port.ReadTimeout;
+			int saved_timeout = TCPConnection ? socket.ReceiveTimeout : port.ReadTimeout;
 
 			for (int i = 0; i < retries; i++)
 			{
@@ -1401,7 +1401,7 @@ namespace Normevio
 				{
 				}
 
-				SetTimeout(reset0);
+				SetTimeout(saved_timeout);
 
 				if ((byte) r == ACK)
 					return ESDError.SUCCESS;
